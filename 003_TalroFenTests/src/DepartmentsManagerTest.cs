@@ -1,0 +1,98 @@
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using TalroFen.BLL;
+using TalroFen.Data;
+using System.Linq;
+
+namespace TalroFen.Tests {
+    
+    /// <summary>
+    ///This is a test class for DepartmentsManagerTest and is intended
+    ///to contain all DepartmentsManagerTest Unit Tests
+    ///</summary>
+	[TestClass()]
+	public class DepartmentsManagerTest
+	{
+
+		private TestContext testContextInstance;
+
+		/// <summary>
+		///Gets or sets the test context which provides
+		///information about and functionality for the current test run.
+		///</summary>
+		public TestContext TestContext
+		{
+			get
+			{
+				return testContextInstance;
+			}
+			set
+			{
+				testContextInstance = value;
+			}
+		}
+
+		/// <summary>
+		///A test for Delete
+		///</summary>
+		[TestMethod()]
+		public void DeleteTest()
+		{
+			// get manager to read&write from designed file
+			string file = "departments.xml";
+			var manager = new DepartmentsManager(file);
+
+			// check if the file contains departments
+			var departments = manager.SelectAll();
+			// The delete works on whatever the file already holds, so it needs a "Development"
+			// department, such as one added by SaveTest on the same file; an empty file fails here
+			// instead of passing with nothing checked.
+			if (departments.Any() == true)
+			{
+				// delete this department
+				var departmentToDelete = departments.FirstOrDefault(d => d.Name == "Development");
+				Assert.IsNotNull(departmentToDelete);
+				manager.Delete(departmentToDelete);
+
+				// check if this department was deleted
+				departments = manager.SelectAll();
+				// The list is read again after deleting so the check sees the state after Delete,
+				// not the list fetched before it.
+				var depInList = departments.FirstOrDefault(d => d.Name == "Development");
+				Assert.IsNull(depInList);
+			}
+			else
+			{
+				Assert.Fail("No available department to delete");
+			}
+		}
+
+		/// <summary>
+		///A test for Save
+		///</summary>
+		[TestMethod()]
+		public void SaveTest()
+		{
+			// get manager to read&write from designed file
+			string file = "departments.xml";
+			var manager = new DepartmentsManager(file);
+
+			// add new department
+			var newDepartment = new Department { Id = -1, Name = "Development" };
+			manager.Save(newDepartment);
+			var departments = manager.SelectAll();
+
+			// check if this department was inserted
+			if (departments.Any() == true)
+			{
+				// Any() alone would pass on departments already in the file; only the name lookup
+				// shows this one was saved.
+				var depInList = departments.FirstOrDefault(d => d.Name == "Development");
+				Assert.IsNotNull(depInList);
+			}
+			else
+			{
+				Assert.Fail("No department was inserted");
+			}
+		}
+	}
+}
