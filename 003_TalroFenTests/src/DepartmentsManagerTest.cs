@@ -2,6 +2,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using TalroFen.BLL;
 using TalroFen.Data;
 using System.Linq;
+using System.IO;
 
 namespace TalroFen.Tests {
     
@@ -32,6 +33,15 @@ namespace TalroFen.Tests {
 		}
 
 		/// <summary>
+		///Each test starts from no data file
+		///</summary>
+		[TestInitialize()]
+		public void TestInitialize()
+		{
+			File.Delete("departments.xml");
+		}
+
+		/// <summary>
 		///A test for Delete
 		///</summary>
 		[TestMethod()]
@@ -41,10 +51,12 @@ namespace TalroFen.Tests {
 			string file = "departments.xml";
 			var manager = new DepartmentsManager(file);
 
+			// save the record this test deletes
+			manager.Save(new Department { Id = -1, Name = "Development" });
+
 			// check if the file contains departments
 			var departments = manager.SelectAll();
-			// The delete works on whatever the file already holds, so it needs a "Development"
-			// department, such as one added by SaveTest on the same file; an empty file fails here
+			// The file holds the "Development" department saved above; an empty file fails here
 			// instead of passing with nothing checked.
 			if (departments.Any() == true)
 			{

@@ -2,6 +2,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using TalroFen.BLL;
 using TalroFen.Data;
 using System.Linq;
+using System.IO;
 
 namespace TalroFen.Tests {
     
@@ -32,6 +33,15 @@ namespace TalroFen.Tests {
 		}
 
 		/// <summary>
+		///Each test starts from no data file
+		///</summary>
+		[TestInitialize()]
+		public void TestInitialize()
+		{
+			File.Delete("employees.xml");
+		}
+
+		/// <summary>
 		///A test for Delete
 		///</summary>
 		[TestMethod()]
@@ -41,11 +51,13 @@ namespace TalroFen.Tests {
 			string file = "employees.xml";
 			var manager = new EmployeesManager(file);
 
+			// save the record this test deletes
+			manager.Save(new Employee { EmployeeId = -1, Name = "Sample", FirstName = "Jordan" });
+
 			// check if the file contains employees
 			var employees = manager.SelectAll();
-			// Deletion needs an employee named Jordan Sample already in the file, such as one
-			// added by SaveTest on the same file; an empty file fails here rather than passing
-			// with nothing checked.
+			// The file holds Jordan Sample, saved above; an empty file fails here rather than
+			// passing with nothing checked.
 			if (employees.Any() == true)
 			{
 				// delete this employee
