@@ -106,5 +106,53 @@ namespace TalroFen.Tests {
 				Assert.Fail("No department was inserted");
 			}
 		}
+
+		/// <summary>
+		///A test for Save with an existing Id
+		///</summary>
+		[TestMethod()]
+		public void RenameTest()
+		{
+			var manager = new DepartmentsManager("departments.xml");
+			var department = new Department { Id = -1, Name = "Development" };
+			manager.Save(department);
+
+			// rename the stored department through its Id
+			manager.Save(new Department { Id = department.Id, Name = "Research" });
+
+			var departments = manager.SelectAll();
+			Assert.AreEqual(1, departments.Count);
+			Assert.AreEqual(department.Id, departments[0].Id);
+			Assert.AreEqual("Research", departments[0].Name);
+		}
+
+		/// <summary>
+		///A test for the Ids that Save gives and for SelectAll without a file
+		///</summary>
+		[TestMethod()]
+		public void IdRulesTest()
+		{
+			var manager = new DepartmentsManager("departments.xml");
+
+			// a missing file reads as an empty list
+			Assert.AreEqual(0, manager.SelectAll().Count);
+
+			// the first department gets 0, each next one the highest stored Id + 1
+			var first = new Department { Id = -1, Name = "First" };
+			var second = new Department { Id = -1, Name = "Second" };
+			var third = new Department { Id = -1, Name = "Third" };
+			manager.Save(first);
+			manager.Save(second);
+			manager.Save(third);
+			Assert.AreEqual(0, first.Id);
+			Assert.AreEqual(1, second.Id);
+			Assert.AreEqual(2, third.Id);
+
+			// the gap left by a delete is not reused
+			manager.Delete(second);
+			var fourth = new Department { Id = -1, Name = "Fourth" };
+			manager.Save(fourth);
+			Assert.AreEqual(3, fourth.Id);
+		}
 	}
 }

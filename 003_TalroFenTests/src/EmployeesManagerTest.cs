@@ -1,6 +1,7 @@
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using TalroFen.BLL;
 using TalroFen.Data;
+using System;
 using System.Linq;
 using System.IO;
 
@@ -105,6 +106,71 @@ namespace TalroFen.Tests {
 			{
 				Assert.Fail("No employee was inserted");
 			}
+		}
+
+		/// <summary>
+		///A test for Save with an existing EmployeeId
+		///</summary>
+		[TestMethod()]
+		public void UpdateTest()
+		{
+			var manager = new EmployeesManager("employees.xml");
+			var employee = new Employee { EmployeeId = -1, Name = "Sample", FirstName = "Jordan", Birthdate = new DateTime(1990, 1, 2), ManagerId = 4, DepartmentId = 3 };
+			manager.Save(employee);
+
+			// update every editable field of the stored employee through its EmployeeId
+			var update = new Employee { EmployeeId = employee.EmployeeId, Name = "Other", FirstName = "Casey", Birthdate = new DateTime(1985, 6, 7), IsManager = true, ManagerId = 5, DepartmentId = null };
+			manager.Save(update);
+
+			var employees = manager.SelectAll();
+			Assert.AreEqual(1, employees.Count);
+			var stored = employees[0];
+			Assert.AreEqual(employee.EmployeeId, stored.EmployeeId);
+			Assert.AreEqual("Other", stored.Name);
+			Assert.AreEqual("Casey", stored.FirstName);
+			Assert.AreEqual(new DateTime(1985, 6, 7), stored.Birthdate);
+			Assert.IsTrue(stored.IsManager);
+			Assert.AreEqual(5, stored.ManagerId);
+			Assert.IsNull(stored.DepartmentId);
+		}
+
+		/// <summary>
+		///A test for ToString
+		///</summary>
+		[TestMethod()]
+		public void ToStringTest()
+		{
+			var employee = new Employee { Name = "Sample", FirstName = "Jordan" };
+			Assert.AreEqual("Jordan Sample", employee.ToString());
+		}
+
+		/// <summary>
+		///A test for the EmployeeIds that Save gives and for SelectAll without a file
+		///</summary>
+		[TestMethod()]
+		public void IdRulesTest()
+		{
+			var manager = new EmployeesManager("employees.xml");
+
+			// a missing file reads as an empty list
+			Assert.AreEqual(0, manager.SelectAll().Count);
+
+			// the first employee gets 0, each next one the highest stored EmployeeId + 1
+			var first = new Employee { EmployeeId = -1, Name = "First" };
+			var second = new Employee { EmployeeId = -1, Name = "Second" };
+			var third = new Employee { EmployeeId = -1, Name = "Third" };
+			manager.Save(first);
+			manager.Save(second);
+			manager.Save(third);
+			Assert.AreEqual(0, first.EmployeeId);
+			Assert.AreEqual(1, second.EmployeeId);
+			Assert.AreEqual(2, third.EmployeeId);
+
+			// the gap left by a delete is not reused
+			manager.Delete(second);
+			var fourth = new Employee { EmployeeId = -1, Name = "Fourth" };
+			manager.Save(fourth);
+			Assert.AreEqual(3, fourth.EmployeeId);
 		}
 	}
 }
