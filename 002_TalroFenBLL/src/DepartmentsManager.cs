@@ -67,10 +67,11 @@ namespace TalroFen.BLL
             }
             else
             {
-                // Only Name is copied onto the stored record; the Id match relies on the record
-                // still being in the file.
+                // Only Name is copied onto the stored record; an Id that is not in the file
+                // updates nothing.
                 var departmentToUpdate = departments.FirstOrDefault(d => d.Id == entity.Id);
-                departmentToUpdate.Name = entity.Name;
+                if (departmentToUpdate != null)
+                    departmentToUpdate.Name = entity.Name;
             }
 
             SerializeList(departments);

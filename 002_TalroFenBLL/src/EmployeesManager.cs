@@ -68,13 +68,16 @@ namespace TalroFen.BLL
                 var employeeToUpdate = employees.FirstOrDefault(e => e.EmployeeId == entity.EmployeeId);
 
                 // Every editable field is copied onto the stored record, which keeps its
-                // EmployeeId.
-                employeeToUpdate.Name = entity.Name;
-                employeeToUpdate.FirstName = entity.FirstName;
-                employeeToUpdate.Birthdate = entity.Birthdate;
-                employeeToUpdate.DepartmentId = entity.DepartmentId;
-                employeeToUpdate.IsManager = entity.IsManager;
-                employeeToUpdate.ManagerId = entity.ManagerId;
+                // EmployeeId; an EmployeeId that is not in the file updates nothing.
+                if (employeeToUpdate != null)
+                {
+                    employeeToUpdate.Name = entity.Name;
+                    employeeToUpdate.FirstName = entity.FirstName;
+                    employeeToUpdate.Birthdate = entity.Birthdate;
+                    employeeToUpdate.DepartmentId = entity.DepartmentId;
+                    employeeToUpdate.IsManager = entity.IsManager;
+                    employeeToUpdate.ManagerId = entity.ManagerId;
+                }
             }
 
             SerializeList(employees);

@@ -124,6 +124,12 @@ namespace TalroFen.Tests {
 			Assert.AreEqual(1, departments.Count);
 			Assert.AreEqual(department.Id, departments[0].Id);
 			Assert.AreEqual("Research", departments[0].Name);
+
+			// an Id that is not in the file updates nothing
+			manager.Save(new Department { Id = department.Id + 1, Name = "Missing" });
+			departments = manager.SelectAll();
+			Assert.AreEqual(1, departments.Count);
+			Assert.AreEqual("Research", departments[0].Name);
 		}
 
 		/// <summary>

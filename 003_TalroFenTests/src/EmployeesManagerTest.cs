@@ -132,6 +132,12 @@ namespace TalroFen.Tests {
 			Assert.IsTrue(stored.IsManager);
 			Assert.AreEqual(5, stored.ManagerId);
 			Assert.IsNull(stored.DepartmentId);
+
+			// an EmployeeId that is not in the file updates nothing
+			manager.Save(new Employee { EmployeeId = employee.EmployeeId + 1, Name = "Missing" });
+			employees = manager.SelectAll();
+			Assert.AreEqual(1, employees.Count);
+			Assert.AreEqual("Other", employees[0].Name);
 		}
 
 		/// <summary>
