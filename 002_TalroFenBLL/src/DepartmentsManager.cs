@@ -86,10 +86,10 @@ namespace TalroFen.BLL
             if (departments.Any())
             {
                 // Matching is by Id alone, so a caller only needs an entity carrying the right Id.
-                var staff = departments.FirstOrDefault(d => d.Id == entity.Id);
-                if (staff != null)
+                var department = departments.FirstOrDefault(d => d.Id == entity.Id);
+                if (department != null)
                 {
-                    departments.Remove(staff);
+                    departments.Remove(department);
                     SerializeList(departments);
                 }
 
