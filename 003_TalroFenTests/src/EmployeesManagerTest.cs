@@ -62,16 +62,16 @@ namespace TalroFen.Tests {
 			if (employees.Any() == true)
 			{
 				// delete this employee
-				var employeeToDelete = employees.FirstOrDefault(d => d.Name == "Sample" && d.FirstName == "Jordan");
+				var employeeToDelete = employees.FirstOrDefault(e => e.Name == "Sample" && e.FirstName == "Jordan");
 				Assert.IsNotNull(employeeToDelete);
 				manager.Delete(employeeToDelete);
 
 				// check if this employee was deleted
 				employees = manager.SelectAll();
-				var employeesInList = employees.FirstOrDefault(d => d.Name == "Sample" && d.FirstName == "Jordan");
+				var employeeInList = employees.FirstOrDefault(e => e.Name == "Sample" && e.FirstName == "Jordan");
 				// FirstOrDefault gives null when no employee matches both names, so null means the
 				// delete took effect.
-				Assert.IsNull(employeesInList);
+				Assert.IsNull(employeeInList);
 			}
 			else
 			{
@@ -99,7 +99,7 @@ namespace TalroFen.Tests {
 			{
 				// Both Name and FirstName must match, since other employees in the file would make
 				// Any() true on their own.
-				var employeeInList = employees.FirstOrDefault(d => d.Name == "Sample" && d.FirstName == "Jordan");
+				var employeeInList = employees.FirstOrDefault(e => e.Name == "Sample" && e.FirstName == "Jordan");
 				Assert.IsNotNull(employeeInList);
 			}
 			else
